@@ -12,9 +12,9 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
+    public enum LogBehaviour { ErrorsOnly }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Yoyo }
 
     public static class DOTween
     {
