@@ -56,7 +56,6 @@ namespace UnityEngine
                 SceneManager.next = null;
                 objects.RemoveAll(o => !o.kept);
                 behaviours.RemoveAll(b => !b.gameObject.kept);
-                invokes.RemoveAll(i => !i.target.gameObject.kept);
                 SceneManager.build(scene);
             }
         }
