@@ -41,7 +41,6 @@ public class StageChanger : MonoBehaviour {
 	void Start() {
 		int itemsE = PlayerPrefs.GetInt("Item_8", 0);
 		int stage = PlayerPrefs.GetInt("nowstage", 1);
-		int stageState = PlayerPrefs.GetInt("Stage_State_" + stage, 1);
 		
 
 		if(stage == 6) {
@@ -58,6 +57,7 @@ public class StageChanger : MonoBehaviour {
 			PlayerPrefs.SetInt("Stage_State_18", 1);
 			PlayerPrefs.SetInt("Item_8", 1);
 		}
+		int stageState = PlayerPrefs.GetInt("Stage_State_" + stage, 1);
 		PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back" + stage.ToString("D3") + "0" + stageState);
 		
 		GameObject button;

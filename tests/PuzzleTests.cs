@@ -197,8 +197,9 @@ public class PuzzleTests
     [Fact]
     public void ContinueGivesBackTheBombUsedInTheLastGame()
     {
-        Game game = new Game("int nowstage 1", "int Stage_State_1 5", "int Stage_State_18 3", "int Item_8 2").Continue();
+        Game game = new Game("int nowstage 6", "int Stage_State_1 5", "int Stage_State_18 3", "int Item_8 2").Continue();
 
+        Assert.StartsWith("scene Main\n" + Bg + "back00104\n", game.Screen);
         Assert.Contains("stage1/stage01_table\nstage1/stage01_goup\nItemVectol", game.Screen);
         Assert.Contains("ItemBox/item_box3 haikei/Item/item08\n", game.Screen);
         Assert.Contains("int Item_8 1", game.Saved);
