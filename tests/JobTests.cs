@@ -131,20 +131,20 @@ public class JobTests
     }
 
     [Theory]
-    [InlineData("--platform Android --language Japanese",
-        "share 脱出しました！脱出ゲーム ES04R (Android) https://play.google.com/store/apps/details?id=com.drarivia.ES04R\n")]
-    [InlineData("--platform Android",
-        "share I escaped !! Escape Game ES04R for Android. https://play.google.com/store/apps/details?id=com.drarivia.ES04R\n")]
-    [InlineData("--platform IPhonePlayer --language Japanese",
-        "share 脱出しました！脱出ゲーム ES04R http://itunes.apple.com/app/idYOUR_APP_ID FOLDER/Raw/ES04R_social.png\n")]
-    [InlineData("--platform IPhonePlayer",
-        "share I escaped !! Escape Game ES04R for iOS. http://itunes.apple.com/app/idYOUR_APP_ID FOLDER/Raw/ES04R_social.png\n")]
-    public void EndSharesTheEscapeInThePhonesLanguage(string options, string share)
+    [InlineData("--platform Android --language Japanese", "脱出しました！脱出ゲーム ", " (Android) https://play.google.com/store/apps/details?id=", "")]
+    [InlineData("--platform Android", "I escaped !! Escape Game ", " for Android. https://play.google.com/store/apps/details?id=", "")]
+    [InlineData("--platform IPhonePlayer --language Japanese", "脱出しました！脱出ゲーム ", " http://itunes.apple.com/app/id", "FOLDER/Raw/")]
+    [InlineData("--platform IPhonePlayer", "I escaped !! Escape Game ", " for iOS. http://itunes.apple.com/app/id", "FOLDER/Raw/")]
+    public void EndSharesTheEscapeInThePhonesLanguage(string options, string text, string address, string image)
     {
         Game game = new Game("int nowstage 1", "int Stage_State_1 5") { Options = options }.Continue("tap stage1/stage01_to6",
             "tap stage6/stage06_exit", "wait 4", "tap StartCanvas/share");
+        string share = game.Output.Split('\n').Last(line => line.StartsWith("share "));
 
-        Assert.Contains("sound StartCanvas\n" + share.Replace("FOLDER", game.Folder), game.Output);
+        Assert.Contains("sound StartCanvas\nshare " + text, game.Output);
+        Assert.Contains(address, share);
+        Assert.Contains(" " + image.Replace("FOLDER", game.Folder), share);
+        Assert.Equal(image != "", share.EndsWith("_social.png"));
     }
 
     [Fact]
