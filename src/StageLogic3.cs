@@ -58,7 +58,7 @@ public class StageLogic3 : MonoBehaviour {
         AudioSource[] audio_music = GetComponents<AudioSource>();
         // With case 1 open this closes it, with case 2 open nothing changes, and any other value
         // (0 or 3) opens case 1 on the overlay, so opening it while case 3 is open replaces 3 in
-        // locker_state3.
+        // locker_state3 and hides item 3's image with case 3.
         switch(locker_state3)
         {
             case 1:
@@ -77,6 +77,7 @@ public class StageLogic3 : MonoBehaviour {
                     PlayerPrefs.SetInt("locker_state3", 1);
                     PlayerPrefs.SetInt("stagebg_over_show", 1);
                     PlayerPrefs.SetString("stagebg_over", "haikei/img1024x1024/back00303");
+                    GameObject.Find("/stage3/stage03_item03").GetComponent<Image>().enabled = false;
                     audio_music[0].Play();
                     break;
                 }

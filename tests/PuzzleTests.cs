@@ -44,6 +44,15 @@ public class PuzzleTests
     }
 
     [Fact]
+    public void Stage3FirstCaseOpeningOverTheThirdHidesItem3()
+    {
+        Game game = new Game("int nowstage 3", "int Stage_State_3 2").Continue("tap stage3/stage03_case3", "tap stage3/stage03_case1");
+
+        Assert.Contains(Bg + "back00302\nStageBgOver/Overlay haikei/img1024x1024/back00303\n", game.Screen);
+        Assert.DoesNotContain("stage3/stage03_item03", game.Screen);
+    }
+
+    [Fact]
     public void Stage7BoxOpensGivesItem2AndCloses()
     {
         Game game = new Game("int nowstage 2").Continue("tap stage2/stage02_kougu", "tap stage7/stage07_box",
