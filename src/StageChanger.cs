@@ -39,7 +39,7 @@ public class StageChanger : MonoBehaviour {
 	};
 	
 	void Start() {
-		int itemsE = PlayerPrefs.GetInt("Item_8", 0);
+		int item8 = PlayerPrefs.GetInt("Item_8", 0);
 		int stage = PlayerPrefs.GetInt("nowstage", 1);
 		
 
@@ -52,7 +52,7 @@ public class StageChanger : MonoBehaviour {
 			PlayerPrefs.SetInt("Stage_state_17_2", 1);
 			PlayerPrefs.SetInt("Stage_state_17_3", 1);
 		}
-		if(itemsE == 2) {
+		if(item8 == 2) {
 			PlayerPrefs.SetInt("Stage_State_1", 4);
 			PlayerPrefs.SetInt("Stage_State_18", 1);
 			PlayerPrefs.SetInt("Item_8", 1);
@@ -60,9 +60,7 @@ public class StageChanger : MonoBehaviour {
 		int stageState = PlayerPrefs.GetInt("Stage_State_" + stage, 1);
 		PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back" + stage.ToString("D3") + "0" + stageState);
 		
-		GameObject button;
-		button = GameObject.Find("stage"+stage);
-		button.GetComponent<Canvas>().enabled = true;
+		GameObject.Find("stage"+stage).GetComponent<Canvas>().enabled = true;
 		
 		vectol_check(stage);
 		stage_state_check(stage);
@@ -76,8 +74,8 @@ public class StageChanger : MonoBehaviour {
 		int stage = PlayerPrefs.GetInt("nowstage", 1);
 		int next = stagecontrol[stage][1];
 		if(stage == 17) {
-			int hoge17 = PlayerPrefs.GetInt("Stage_kind_17", 1);
-			switch(hoge17) {
+			int stage17Kind = PlayerPrefs.GetInt("Stage_kind_17", 1);
+			switch(stage17Kind) {
 			case 1:
 				next = 11;
 				break;
@@ -90,12 +88,9 @@ public class StageChanger : MonoBehaviour {
 			}
 		}
 		
-		GameObject button,button2;
-		button = GameObject.Find("stage"+stage);
-		button.GetComponent<Canvas>().enabled = false;
+		GameObject.Find("stage"+stage).GetComponent<Canvas>().enabled = false;
 
-		button2 = GameObject.Find("stage"+next);
-		button2.GetComponent<Canvas>().enabled = true;
+		GameObject.Find("stage"+next).GetComponent<Canvas>().enabled = true;
 		
 		PlayerPrefs.SetInt("nowstage", next);
 		PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back" + next.ToString("D3") + "0" + PlayerPrefs.GetInt("Stage_State_" + next, 1));
@@ -112,12 +107,9 @@ public class StageChanger : MonoBehaviour {
 		int stage = PlayerPrefs.GetInt("nowstage", 1);
 		int next = stagecontrol[stage][2];
 
-		GameObject button,button2;
-		button = GameObject.Find("stage"+stage);
-		button.GetComponent<Canvas>().enabled = false;
+		GameObject.Find("stage"+stage).GetComponent<Canvas>().enabled = false;
 
-		button2 = GameObject.Find("stage"+next);
-		button2.GetComponent<Canvas>().enabled = true;
+		GameObject.Find("stage"+next).GetComponent<Canvas>().enabled = true;
 
 		PlayerPrefs.SetInt("nowstage", next);
 		PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back" + next.ToString("D3") + "0" + PlayerPrefs.GetInt("Stage_State_" + next, 1));
@@ -133,12 +125,9 @@ public class StageChanger : MonoBehaviour {
 		int stage = PlayerPrefs.GetInt("nowstage", 1);
 		int next = stagecontrol[stage][0];
 		
-		GameObject button,button2;
-		button = GameObject.Find("stage"+stage);
-		button.GetComponent<Canvas>().enabled = false;
+		GameObject.Find("stage"+stage).GetComponent<Canvas>().enabled = false;
 		
-		button2 = GameObject.Find("stage"+next);
-		button2.GetComponent<Canvas>().enabled = true;
+		GameObject.Find("stage"+next).GetComponent<Canvas>().enabled = true;
 
 		PlayerPrefs.SetInt("nowstage", next);
 		PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back" + next.ToString("D3") + "0" + PlayerPrefs.GetInt("Stage_State_" + next, 1));
@@ -174,14 +163,14 @@ public class StageChanger : MonoBehaviour {
 		// 1
 		//------------------------------
 		if(nowstage == 1) {
-			int hoge = PlayerPrefs.GetInt("Stage_State_1", 1);
+			int stage1State = PlayerPrefs.GetInt("Stage_State_1", 1);
 			
-			if(hoge == 4) {
+			if(stage1State == 4) {
 				GameObject.Find("/stage1/stage01_goup").GetComponent<Image>().enabled = true;
 			} else {
 				GameObject.Find("/stage1/stage01_goup").GetComponent<Image>().enabled = false;
 			}
-			if(hoge == 5) {
+			if(stage1State == 5) {
 				GameObject.Find("/stage1/stage01_to6").GetComponent<Image>().enabled = true;
 			} else {
 				GameObject.Find("/stage1/stage01_to6").GetComponent<Image>().enabled = false;
@@ -191,19 +180,19 @@ public class StageChanger : MonoBehaviour {
 		// 3
 		//------------------------------
 		if(nowstage == 3) {
-			int loomeet3 = PlayerPrefs.GetInt("locker_state3", 0);
+			int lockerState3 = PlayerPrefs.GetInt("locker_state3", 0);
 			int item1 = PlayerPrefs.GetInt("Item_1", 0);
 			int item3 = PlayerPrefs.GetInt("Item_3", 0);
 			
-			if(loomeet3 == 1) {
+			if(lockerState3 == 1) {
 				PlayerPrefs.SetInt("stagebg_over_show", 1);
 				PlayerPrefs.SetString("stagebg_over", "haikei/img1024x1024/back00303");
 			}
-			if(loomeet3 == 2) {
+			if(lockerState3 == 2) {
 				PlayerPrefs.SetInt("stagebg_over_show", 1);
 				PlayerPrefs.SetString("stagebg_over", "haikei/img1024x1024/back00304");
 			}
-			if(loomeet3 == 3) {
+			if(lockerState3 == 3) {
 				if(item3 == 0) {
 					PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back00305");
 				} else {
@@ -240,10 +229,10 @@ public class StageChanger : MonoBehaviour {
 		// 10
 		//------------------------------
 		if(nowstage == 10) {
-			int hoge10 = PlayerPrefs.GetInt("Stage_State_10", 1);
+			int stage10State = PlayerPrefs.GetInt("Stage_State_10", 1);
 			GameObject.Find("/stage10/stage10_item8").GetComponent<Image>().enabled = false;
 			
-			if(hoge10 == 1) {
+			if(stage10State == 1) {
 				GameObject.Find("/stage10/stage10_key").GetComponent<Image>().enabled = true;
 				GameObject.Find("/stage10/stage10_box").GetComponent<Image>().enabled = false;
 				GameObject.Find("/stage10/stage10_boxnot").GetComponent<Image>().enabled = true;
@@ -262,8 +251,8 @@ public class StageChanger : MonoBehaviour {
 		// 13
 		//------------------------------
 		if(nowstage == 13) {
-			int hoge13 = PlayerPrefs.GetInt("Stage_State_13", 1);
-			if(hoge13 == 1) {
+			int stage13State = PlayerPrefs.GetInt("Stage_State_13", 1);
+			if(stage13State == 1) {
 				GameObject.Find("/stage13/stage13_chair").GetComponent<Image>().enabled = true;
 			} else {
 				GameObject.Find("/stage13/stage13_chair").GetComponent<Image>().enabled = false;
@@ -273,28 +262,28 @@ public class StageChanger : MonoBehaviour {
 		// 14
 		//------------------------------
 		if(nowstage == 14) {
-			int hoge = PlayerPrefs.GetInt("Stage_State_25", 1);
-			int hoge13 = PlayerPrefs.GetInt("Stage_State_13", 1);
-			int hoge14 = PlayerPrefs.GetInt("Stage_State_14", 1);
+			int stage25State = PlayerPrefs.GetInt("Stage_State_25", 1);
+			int stage13State = PlayerPrefs.GetInt("Stage_State_13", 1);
+			int stage14State = PlayerPrefs.GetInt("Stage_State_14", 1);
 			int item6 = PlayerPrefs.GetInt("Item_6", 0);
 			
-			if(hoge13==1) {
-				if(hoge==1) {
+			if(stage13State==1) {
+				if(stage25State==1) {
 					PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01401");
 				} else {
 					PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01402");
 				}
-			} else if(hoge==1) {
-				if(hoge14==1) {
+			} else if(stage25State==1) {
+				if(stage14State==1) {
 					PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01403");
 				} else {
 					PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01404");
 				}
-			} else if(hoge14==1) {
+			} else if(stage14State==1) {
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01405");
 			} else {
-				int esccnt = PlayerPrefs.GetInt("tobira_lock_state", 0);
-				if(esccnt >= 2) {
+				int doorLockState = PlayerPrefs.GetInt("tobira_lock_state", 0);
+				if(doorLockState >= 2) {
 					if(item6 == 0) { 
 						PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01407");
 					} else {
@@ -305,8 +294,8 @@ public class StageChanger : MonoBehaviour {
 				}
 			}
 			
-			if(hoge14==1) {
-				if(hoge13==1) {
+			if(stage14State==1) {
+				if(stage13State==1) {
 					GameObject.Find("/stage14/stage14_chair").GetComponent<Image>().enabled = false;
 				} else {
 					GameObject.Find("/stage14/stage14_chair").GetComponent<Image>().enabled = true;
@@ -321,8 +310,8 @@ public class StageChanger : MonoBehaviour {
 		// 16
 		//------------------------------
 		if(nowstage == 16) {
-			int hoge16 = PlayerPrefs.GetInt("Item_4", 0);
-			if(hoge16 == 0) {
+			int item4 = PlayerPrefs.GetInt("Item_4", 0);
+			if(item4 == 0) {
 				GameObject.Find("/stage16/stage16_item4").GetComponent<Image>().enabled = true;
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01601");
 			} else {
@@ -335,10 +324,10 @@ public class StageChanger : MonoBehaviour {
 		// 20
 		//------------------------------
 		if(nowstage == 20) {
-			int hoge20 = PlayerPrefs.GetInt("Stage_State_20", 1);
+			int stage20State = PlayerPrefs.GetInt("Stage_State_20", 1);
 			PlayerPrefs.SetInt("Stage20_light", 0);
 			PlayerPrefs.Save();
-			if(hoge20 == 2) {
+			if(stage20State == 2) {
 				GameObject.Find("/stage20/stage20_cover").GetComponent<Image>().enabled = false;
 				GameObject.Find("/stage20/stage20_light").GetComponent<Image>().enabled = true;
 				GameObject.Find("/stage20/stage20_item5").GetComponent<Image>().enabled = false;
@@ -366,17 +355,17 @@ public class StageChanger : MonoBehaviour {
 		// 23
 		//------------------------------
 		if(nowstage == 23) {
-			int doorCount = PlayerPrefs.GetInt("tobira_lock_state", 0);
-			int stage23Item06 = PlayerPrefs.GetInt("Item_6",0);
-			int stage23state25 = PlayerPrefs.GetInt("Stage_State_25",1);
+			int doorLockState = PlayerPrefs.GetInt("tobira_lock_state", 0);
+			int item6 = PlayerPrefs.GetInt("Item_6",0);
+			int stage25State = PlayerPrefs.GetInt("Stage_State_25",1);
 				
-			if(stage23state25 == 1) {
+			if(stage25State == 1) {
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02301");
 			} else {
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02302");
 			}
 				
-			if(doorCount >= 2) {
+			if(doorLockState >= 2) {
 				GameObject.Find("/stage23/stage23_bar").GetComponent<Image>().enabled    = false;
 				GameObject.Find("/stage23/stage23_overray").GetComponent<Image>().enabled = false;
 				GameObject.Find("/stage23/stage23_to24").GetComponent<Image>().enabled  = false;
@@ -387,8 +376,8 @@ public class StageChanger : MonoBehaviour {
 				GameObject.Find("/stage23/stage23_overray").GetComponent<Image>().enabled = true;
 				GameObject.Find("/stage23/stage23_to26").GetComponent<Image>().enabled = true;
 			}
-			if(stage23Item06 == 0) {
-				if(doorCount >= 2) {
+			if(item6 == 0) {
+				if(doorLockState >= 2) {
 					GameObject.Find("/stage23/stage23_getbar").GetComponent<Image>().enabled = true;
 				}
 				GameObject.Find("/stage23/stage23_barone").GetComponent<Image>().enabled = true;
@@ -401,14 +390,14 @@ public class StageChanger : MonoBehaviour {
 		// 24
 		//------------------------------
 		if(nowstage == 24) {
-			int hoge = PlayerPrefs.GetInt("Stage_State_25", 1);
-			int hoge24 = PlayerPrefs.GetInt("tobira_lock_state",0);
-			if(hoge == 1) {
+			int stage25State = PlayerPrefs.GetInt("Stage_State_25", 1);
+			int doorLockState = PlayerPrefs.GetInt("tobira_lock_state",0);
+			if(stage25State == 1) {
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02401");
 			} else {
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02402");
 			}
-			if(hoge24 == 1) {
+			if(doorLockState == 1) {
 				GameObject.Find("/stage24/stage24_btn").GetComponent<Image>().enabled = true;
 			} else {
 				GameObject.Find("/stage24/stage24_btn").GetComponent<Image>().enabled = false;
@@ -420,8 +409,8 @@ public class StageChanger : MonoBehaviour {
 		// 25
 		//------------------------------
 		if(nowstage == 25) {
-			int hoge = PlayerPrefs.GetInt("Stage_State_25", 1);
-			if(hoge == 1) {
+			int stage25State = PlayerPrefs.GetInt("Stage_State_25", 1);
+			if(stage25State == 1) {
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02501");
 			} else {
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02502");
@@ -431,9 +420,9 @@ public class StageChanger : MonoBehaviour {
 		// 26
 		//------------------------------
 		if(nowstage == 26) {
-			int hoge7 = PlayerPrefs.GetInt("Item_7", 0);
+			int item7 = PlayerPrefs.GetInt("Item_7", 0);
 			GameObject.Find("/stage26/bom").GetComponent<Image>().enabled = false;
-			if(hoge7 == 0) {
+			if(item7 == 0) {
 				GameObject.Find("/stage26/stage26_to27").GetComponent<Image>().enabled = true;
 			} else {
 				GameObject.Find("/stage26/stage26_to27").GetComponent<Image>().enabled = false;
@@ -443,8 +432,8 @@ public class StageChanger : MonoBehaviour {
 		// 27
 		//------------------------------
 		if(nowstage == 27) {
-			int hoge7 = PlayerPrefs.GetInt("Item_7", 0);
-			if(hoge7 == 0) {
+			int item7 = PlayerPrefs.GetInt("Item_7", 0);
+			if(item7 == 0) {
 				GameObject.Find("/stage27/stage27_item7").GetComponent<Image>().enabled = true;
 				PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02701");
 			} else {
@@ -524,8 +513,8 @@ public class StageChanger : MonoBehaviour {
 	
 	public void Stage11_godown() {
 		int n = 18;
-		int nn = PlayerPrefs.GetInt("Stage_State_18", 1);
-		stage_change_fnc(11, n, nn);
+		int stage18State = PlayerPrefs.GetInt("Stage_State_18", 1);
+		stage_change_fnc(11, n, stage18State);
 		GetComponent<AudioSource>().Play();
 		vectol_check(n);
 		stage_state_check(n);
@@ -552,8 +541,8 @@ public class StageChanger : MonoBehaviour {
 	
 	public void Stage12_to20() {
 		int n = 20;
-		int nn = PlayerPrefs.GetInt("Stage_State_20", 1);
-		stage_change_fnc(12, n, nn);
+		int stage20State = PlayerPrefs.GetInt("Stage_State_20", 1);
+		stage_change_fnc(12, n, stage20State);
 		GetComponent<AudioSource>().Play();
 		vectol_check(n);
 		stage_state_check(n);
@@ -607,8 +596,8 @@ public class StageChanger : MonoBehaviour {
 	
 	
 	public void Stage18_godown() {
-		int hoge8 = PlayerPrefs.GetInt("selectitem", 0);
-		if(hoge8 == 8) {
+		int selectitem = PlayerPrefs.GetInt("selectitem", 0);
+		if(selectitem == 8) {
 			GetComponent<AudioSource>().PlayOneShot(shu) ;
 			GameObject.Find("/ItemVectol/vectol_bot").GetComponent<Image>().enabled = false;
 			GameObject.Find("/stage18/stage18_godown").GetComponent<Image>().enabled = false;
@@ -620,8 +609,8 @@ public class StageChanger : MonoBehaviour {
 			Invoke("play_bom", 1.7f);
 		} else {
 			int n = 1;
-			int nn = PlayerPrefs.GetInt("Stage_State_1", 1);
-			stage_change_fnc(18, n, nn);
+			int stage1State = PlayerPrefs.GetInt("Stage_State_1", 1);
+			stage_change_fnc(18, n, stage1State);
 			GetComponent<AudioSource>().Play();
 			vectol_check(n);
 			stage_state_check(n);
@@ -683,8 +672,8 @@ public class StageChanger : MonoBehaviour {
 	}
 	public void Stage23_to26() {
 		int n = 26;
-		int nn = PlayerPrefs.GetInt("tobira_lock_state",1);
-		if(nn >= 2) {
+		int doorLockState = PlayerPrefs.GetInt("tobira_lock_state",1);
+		if(doorLockState >= 2) {
 			stage_change_fnc(23, n, 1);
 			PlayerPrefs.SetInt("stagebg_over_show", 0);
 			PlayerPrefs.Save();
@@ -705,7 +694,6 @@ public class StageChanger : MonoBehaviour {
 	
 	
 	public void Stage09_cover() {
-		int n = PlayerPrefs.GetInt("Stage_State_9", 1);
 		int item01 = PlayerPrefs.GetInt("Item_1", 0);
 		if(item01 == 0) {
 			PlayerPrefs.SetInt("Stage_State_9", 2);
