@@ -16,8 +16,8 @@ public class StageLogic26 : MonoBehaviour {
     public void stage26_bom()
     {
 
-        int item_state = PlayerPrefs.GetInt("selectitem", 0);
-        if (item_state == 8)
+        int selectitem = PlayerPrefs.GetInt("selectitem", 0);
+        if (selectitem == 8)
         {
             GetComponent<AudioSource>().Play();
             GameObject.Find("/ItemVectol/vectol_bot").GetComponent<Image>().enabled = false;

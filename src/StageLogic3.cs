@@ -17,8 +17,8 @@ public class StageLogic3 : MonoBehaviour {
     public void Stage03_handle()
     {
         int stage3_state = PlayerPrefs.GetInt("Stage_State_3", 1);
-        int item_state = PlayerPrefs.GetInt("selectitem", 0);
-        if (stage3_state == 1 && item_state == 1)
+        int selectitem = PlayerPrefs.GetInt("selectitem", 0);
+        if (stage3_state == 1 && selectitem == 1)
         {
             PlayerPrefs.SetInt("Stage_State_3", 2);
             PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back00302");
@@ -37,8 +37,8 @@ public class StageLogic3 : MonoBehaviour {
     public void Stage03_item03()
     {
         int item_state = PlayerPrefs.GetInt("Item_3", 0);
-        int item_state2 = PlayerPrefs.GetInt("locker_state3", 0);
-        if (item_state == 0 && item_state2 == 3)
+        int locker_state3 = PlayerPrefs.GetInt("locker_state3", 0);
+        if (item_state == 0 && locker_state3 == 3)
         {
             PlayerPrefs.SetInt("locker_state3", 3);
             PlayerPrefs.SetInt("stagebg_over_show", 0);

@@ -22,11 +22,11 @@ public class StageLogic7 : MonoBehaviour {
 
 	public void Stage07_tap_box()
     {
-        int stage7_stage = PlayerPrefs.GetInt("Stage_State_7", 1);
+        int stage7_state = PlayerPrefs.GetInt("Stage_State_7", 1);
         int get_knife = PlayerPrefs.GetInt("Item_2", 0);
         // The sound plays on every tap, even in state 3 where nothing else changes.
         GetComponent<AudioSource>().Play();
-        if (stage7_stage == 1)
+        if (stage7_state == 1)
         {
             if(get_knife == 0)
             {
@@ -47,12 +47,12 @@ public class StageLogic7 : MonoBehaviour {
                 PlayerPrefs.Save();
             }
         }
-        else if(stage7_stage == 2)
+        else if(stage7_state == 2)
         {
-            PlayerPrefs.SetInt("Stage_State_7", stage7_stage + 1);
-            // stage7_stage is 2 here, so the path becomes back00703, the same image as the
+            PlayerPrefs.SetInt("Stage_State_7", stage7_state + 1);
+            // stage7_state is 2 here, so the path becomes back00703, the same image as the
             // empty-box branch above.
-            PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back0070" + (stage7_stage + 1));
+            PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back0070" + (stage7_state + 1));
             GameObject.Find("/stage7/stage07_box").GetComponent<Image>().enabled = false;
             GameObject.Find("/stage7/stage07_item02").GetComponent<Image>().enabled = false;
             GameObject.Find("/stage7/stage07_close").GetComponent<Image>().enabled = true;
@@ -64,9 +64,9 @@ public class StageLogic7 : MonoBehaviour {
 
     public void Stage07_box_close()
     {
-        int stage7_stage = PlayerPrefs.GetInt("Stage_State_7", 1);
+        int stage7_state = PlayerPrefs.GetInt("Stage_State_7", 1);
         // In state 1 nothing happens and no sound plays.
-        if(stage7_stage == 2 || stage7_stage == 3)
+        if(stage7_state == 2 || stage7_state == 3)
         {
             PlayerPrefs.SetInt("Stage_State_7", 1);
             PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back00701");

@@ -21,10 +21,10 @@ public class stageBgOver : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         sprite  = Resources.Load<Sprite>(PlayerPrefs.GetString("stagebg_over", "haikei/img1024x1024/back00303"));
-        int sta = PlayerPrefs.GetInt("stagebg_over_show", 0);
+        int show = PlayerPrefs.GetInt("stagebg_over_show", 0);
         
         image.sprite = sprite;
-        if (sta == 1)
+        if (show == 1)
         {
             image.enabled = true;
         }
