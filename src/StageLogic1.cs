@@ -38,7 +38,7 @@ public class StageLogic1 : MonoBehaviour
 
 		if (tap_state == 3 && selectitem == 3)
 		{
-			PlayerPrefs.SetInt("Stage_State_1", (4));
+			PlayerPrefs.SetInt("Stage_State_1", 4);
 			PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back0010" + (tap_state+1));
 			PlayerPrefs.SetInt("Item_3", 2);
 			PlayerPrefs.SetInt("selectitem", 0);

@@ -12,7 +12,7 @@ public class StageLogic14 : MonoBehaviour
 		if (tap_state == 1 && desk_state == 2)
 		{
 			PlayerPrefs.SetInt("Stage_State_14", (tap_state + 1));
-			PlayerPrefs.SetInt("Stage_State_13", (3));
+			PlayerPrefs.SetInt("Stage_State_13", 3);
 
 
 			if (light_state == 1)

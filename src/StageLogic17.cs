@@ -11,7 +11,7 @@ public class StageLogic17 : MonoBehaviour
 
 		if (tap_state == 1)
 		{
-			PlayerPrefs.SetInt("Stage_state_17_" + num, (2));
+			PlayerPrefs.SetInt("Stage_state_17_" + num, 2);
 			PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back01702");
 			PlayerPrefs.Save();
 			this.gameObject.GetComponent<AudioSource>().Play();
@@ -90,20 +90,20 @@ public class StageLogic17 : MonoBehaviour
 
 			if (num == 1)//赤色
 			{
-				PlayerPrefs.SetInt("red_btn_state" + tap_num, (1));
+				PlayerPrefs.SetInt("red_btn_state" + tap_num, 1);
 				GameObject.Find("/stage17/red_btn/btn" + tap_num).GetComponent<UnityEngine.UI.Image>().enabled = true;
 				lock_check_red();
 			}
 
 			if (num == 2)//黒
 			{
-				PlayerPrefs.SetInt("bl_btn_state" + tap_num, (1));
+				PlayerPrefs.SetInt("bl_btn_state" + tap_num, 1);
 				GameObject.Find("/stage17/bl_btn/btn" + tap_num).GetComponent<UnityEngine.UI.Image>().enabled = true;
 				lock_check_bl();
 			}
 			if (num == 3)//黄色
 			{
-				PlayerPrefs.SetInt("yel_btn_state" + tap_num, (1));
+				PlayerPrefs.SetInt("yel_btn_state" + tap_num, 1);
 				GameObject.Find("/stage17/yel_btn/btn" + tap_num).GetComponent<UnityEngine.UI.Image>().enabled = true;
 				lock_check_yel();
 			}
@@ -123,7 +123,7 @@ public class StageLogic17 : MonoBehaviour
 		{
 			this.gameObject.GetComponent<AudioSource>().Play();
 
-			PlayerPrefs.SetInt("red_btn_state" + tap_num, (0));
+			PlayerPrefs.SetInt("red_btn_state" + tap_num, 0);
 			PlayerPrefs.Save();
 
 			GameObject.Find("/stage17/wh_btn/btn" + tap_num).GetComponent<UnityEngine.UI.Image>().enabled = true;
@@ -145,7 +145,7 @@ public class StageLogic17 : MonoBehaviour
 		{
 			this.gameObject.GetComponent<AudioSource>().Play();
 
-			PlayerPrefs.SetInt("bl_btn_state" + tap_num, (0));
+			PlayerPrefs.SetInt("bl_btn_state" + tap_num, 0);
 			PlayerPrefs.Save();
 
 			GameObject.Find("/stage17/wh_btn/btn" + tap_num).GetComponent<UnityEngine.UI.Image>().enabled = true;
@@ -167,7 +167,7 @@ public class StageLogic17 : MonoBehaviour
 		{
 			this.gameObject.GetComponent<AudioSource>().Play();
 
-			PlayerPrefs.SetInt("yel_btn_state" + tap_num, (0));
+			PlayerPrefs.SetInt("yel_btn_state" + tap_num, 0);
 			PlayerPrefs.Save();
 
 			GameObject.Find("/stage17/wh_btn/btn" + tap_num).GetComponent<UnityEngine.UI.Image>().enabled = true;

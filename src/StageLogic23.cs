@@ -32,8 +32,7 @@ public class StageLogic23 : MonoBehaviour
 
 
                 PlayerPrefs.SetInt("bar_tap_cnt", tap_cnt+1);
-                RectTransform rectTransform;
-				rectTransform = GameObject.Find("/stage23/stage23_barone").GetComponent<RectTransform>();
+				RectTransform rectTransform = GameObject.Find("/stage23/stage23_barone").GetComponent<RectTransform>();
 
 				DOTween.Init(false, true, LogBehaviour.ErrorsOnly);
 

@@ -34,9 +34,9 @@ public class StageLogic24 : MonoBehaviour
 	void pushed_btn()
 	{
 		PlayerPrefs.SetInt("nowstage", 23);
-		GameObject.Find("stage" + 24).GetComponent<Canvas>().enabled = false;
-		GameObject.Find("stage" + 23).GetComponent<Canvas>().enabled = true;
-		PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back" + 23.ToString("D3") + "0" + 2);
+		GameObject.Find("stage24").GetComponent<Canvas>().enabled = false;
+		GameObject.Find("stage23").GetComponent<Canvas>().enabled = true;
+		PlayerPrefs.SetString("stagebg", "haikei/img1024x1024/back02302");
 
 		GameObject.Find("/stage23/stage23_to24").GetComponent<UnityEngine.UI.Image>().enabled = false;
 		GameObject.Find("/stage23/stage23_to25").GetComponent<UnityEngine.UI.Image>().enabled = false;
@@ -48,8 +48,7 @@ public class StageLogic24 : MonoBehaviour
 	void pushed_btn2()
 	{
 		this.gameObject.GetComponent<AudioSource>().PlayOneShot(ween);
-		RectTransform rectTransform;
-		rectTransform = GameObject.Find("/stage23/stage23_bar").GetComponent<RectTransform>();
+		RectTransform rectTransform = GameObject.Find("/stage23/stage23_bar").GetComponent<RectTransform>();
 
 		DOTween.Init(false, true, LogBehaviour.ErrorsOnly);
 
