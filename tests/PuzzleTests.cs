@@ -1,6 +1,6 @@
 using Xunit;
 
-// The puzzles, and the rules that the jobs rest on, played through the host.
+// The puzzles, and the rules that the features rest on, played through the host.
 public class PuzzleTests
 {
     const string Bg = "StageBg/Background haikei/img1024x1024/";

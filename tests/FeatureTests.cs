@@ -1,7 +1,7 @@
 using Xunit;
 
-// One test for each of the game's jobs but the puzzles (PuzzleTests), played through the host.
-public class JobTests
+// One test for each of the game's features but the puzzles (PuzzleTests), played through the host.
+public class FeatureTests
 {
     const string Bg = "StageBg/Background haikei/img1024x1024/";
 
