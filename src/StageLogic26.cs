@@ -1,5 +1,5 @@
 /*
- * When the item with selection value 8 is used, hides that item's slot image, shows and animates
+ * When the item with selection value 8 is used, hides the bottom arrow, shows and animates
  * the bom image, marks Item_8 as 2 and clears the selection. Timers then play two clips and run
  * danmaku, which grows and fades images with DOTween and loads the Badend scene once the growth
  * ends.

@@ -10,9 +10,9 @@ public class StageLogic27 : MonoBehaviour {
 
 	public void Stage27_item7()
     {
-        int kantan_gunn = PlayerPrefs.GetInt("Item_7", 0);
+        int item7 = PlayerPrefs.GetInt("Item_7", 0);
         int select_item = PlayerPrefs.GetInt("selectitem", 0);
-        if (kantan_gunn == 0 && select_item == 6)
+        if (item7 == 0 && select_item == 6)
         {
             GetComponent<AudioSource>().Play();
             PlayerPrefs.SetInt("Item_7", 1);
